@@ -23,7 +23,7 @@ namespace DradaVik
 			float[] dims = new float[2];
 			float logWindowHeight = needLogWindow ? _screenHeight * logWindowPercent : 0;
 			dims [0] = (_screenWidth - _screenWidth * _borderPad * 0.01f - (_Cols - 1) * _screenWidth * _colsPad * 0.01f) / _Cols;
-			dims [1] = (_screenHeight - logWindowHeight - _screenHeight * _borderPad * 0.01f - (_Rows - 1) * _screenWidth * _rowPad * 0.01f) / _Rows;
+			dims [1] = (_screenHeight - logWindowHeight - _screenHeight * _borderPad * 0.01f - (_Rows - 1) * _screenHeight * _rowPad * 0.01f) / _Rows;
 			return dims;
 		}
 		

@@ -27,6 +27,7 @@ namespace DradaVik
 			Vector2 chsize = GUI.skin.label.CalcSize(new GUIContent("A"));
 			charsPerLine = (int)(box.width / chsize.x);
 			maxLines = Mathf.CeilToInt (box.height / chsize.y);
+			hasInitied = true;
 		}
 		public static void UpdateLog(string update)
 		{
@@ -37,7 +38,7 @@ namespace DradaVik
 			// The message is also capped to the space left after the text already shown, so the
 			// visible log stays within charsPerLine * maxLines characters.
 			if (update.Length >= charsPerLine * maxLines - log.Length)
-				update = update.Substring (0, charsPerLine * maxLines - log.Length - 1);
+				update = update.Substring (0, Math.Max (0, charsPerLine * maxLines - log.Length - 1));
 			if (update.Length > charsPerLine) {
 				string[] material = Split (update);
 				masterLog += String.Join ("\n", material);
@@ -97,9 +98,9 @@ namespace DradaVik
 
 		public static void ClearLog()
 		{
-			// Only the stored text is cleared here. displayStartIndex keeps its value.
 			masterLog = "";
 			log = "";
+			displayStartIndex = 0;
 		}
 
 		public static void SaveLog()
@@ -108,8 +109,7 @@ namespace DradaVik
 				// The time uses hyphens instead of colons so the stamp is valid in a file name.
 				string fileName = String.Format(Application.persistentDataPath + "/AxSWP8Plugin_Log_{0}.txt", System.DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss"));
 				using (StreamWriter writer = new StreamWriter(fileName)) {
-					// Writes only the visible window, not the whole history in masterLog.
-					writer.Write(log);
+					writer.Write(masterLog);
 				}
 				Debug.Log(String.Format("Log saved to {0}", fileName));
 			}
