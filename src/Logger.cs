@@ -92,7 +92,7 @@ namespace DradaVik
 			// The start index moves only while a scroll stays between the first line and the last
 			// full page. The visible text is rebuilt either way.
 			if ((offset < 0 && displayStartIndex > 0) || (offset > 0 && displayStartIndex < pieces.Length - maxLines))
-				displayStartIndex += offset;
+				displayStartIndex = Math.Min (displayStartIndex + offset, pieces.Length - maxLines);
 			log = TruncateString(masterLog);
 		}
 

@@ -77,7 +77,9 @@ namespace DradaVik
 			Assert.Contains (message, output.ToString ());
 			Assert.Equal (new string ('a', 60) + "\n" + new string ('b', 60) + "\n" + new string ('c', 10) + "\n", Logger.GetLog ());
 
+			Logger.ClearLog ();
 			Logger.UpdateLog (new string ('x', 2000));
+			Logger.OffsetLog (-1);
 			Logger.UpdateLog ("hello");
 			Assert.DoesNotContain ("hello", Logger.GetLog ());
 		}
