@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.IO;
 using System;
-using Microsoft.Win32;
 
 namespace DradaVik
 {
@@ -72,7 +71,7 @@ namespace DradaVik
 		/// </summary>
 		private static string TruncateString(string s)
 		{
-			string[] pieces = s.Split (Convert.ToChar("\n"));
+			string[] pieces = s.Split ('\n');
 			try{
 				if(pieces.Length > maxLines)
 					return String.Join("\n", pieces, displayStartIndex, maxLines);
@@ -88,7 +87,7 @@ namespace DradaVik
 
 		public static void OffsetLog(int offset)
 		{
-			string[] pieces = masterLog.Split (Convert.ToChar("\n"));
+			string[] pieces = masterLog.Split ('\n');
 			// The start index moves only while a scroll stays between the first line and the last
 			// full page. The visible text is rebuilt either way.
 			if ((offset < 0 && displayStartIndex > 0) || (offset > 0 && displayStartIndex < pieces.Length - maxLines))
