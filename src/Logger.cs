@@ -39,10 +39,10 @@ namespace DradaVik
 			if (update.Length >= charsPerLine * maxLines - log.Length)
 				update = update.Substring (0, Math.Max (0, charsPerLine * maxLines - log.Length - 1));
 			if (update.Length > charsPerLine) {
-				string[] material = Split (update);
-				masterLog += String.Join ("\n", material);
+				string[] lines = Split (update);
+				masterLog += String.Join ("\n", lines);
 				masterLog += "\n";
-				OffsetLog (material.Length);
+				OffsetLog (lines.Length);
 			} 
 			else {
 				masterLog += update + "\n";
@@ -55,14 +55,14 @@ namespace DradaVik
 			// Rounds up, so a 130-character message at 60 per line gives 3 pieces of 60, 60 and 10
 			// characters.
 			int number = update.Length % charsPerLine == 0 ? update.Length / charsPerLine : update.Length / charsPerLine + 1;
-			string[] ss = new string[number];
+			string[] lines = new string[number];
 			for (int i = 0; i < number; i++) {
 				if ( i < number - 1)
-					ss [i] = update.Substring (i * charsPerLine, charsPerLine);
+					lines [i] = update.Substring (i * charsPerLine, charsPerLine);
 				else
-					ss [i] = update.Substring (i * charsPerLine);
+					lines [i] = update.Substring (i * charsPerLine);
 			}
-			return ss;
+			return lines;
 		}
 
 		/// <summary>
